@@ -1,0 +1,5 @@
+namespace Zaltario.UBase
+{
+  /// Colour of node in red-black tree.
+  public enum RedBlackColour { Red, Black}
+}

@@ -1,0 +1,5 @@
+namespace Zaltario.UBase
+{
+    /// TES invalid event handler delegate type.
+    public delegate void InvalidEventHandler();
+}
