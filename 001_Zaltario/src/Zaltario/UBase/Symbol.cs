@@ -1,5 +1,4 @@
 using System;
-using Zaltario.UBase.Collections;
 
 namespace Zaltario.UBase
 {

@@ -1,5 +1,5 @@
 using System;
-using Zaltario.ELNEZA.TES;
+using ELNEZA.TES;
 using Zaltario.UBase;
 using Zaltario.UCell;
 using IKeyable = System.Collections.IComparer;

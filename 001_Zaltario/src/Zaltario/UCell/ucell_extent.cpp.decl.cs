@@ -1,5 +1,5 @@
 using System;
-using Zaltario.ELNEZA.TES;
+using ELNEZA.TES;
 using SchemaConversionHook = Zaltario.UBase.SchemaConversionHook;
 using SchemaConverter = Zaltario.UBase.SchemaConverter;
 using System.Collections.Generic;
@@ -74,7 +74,7 @@ public class Schema : Zaltario.UBase.IConvertibleSchema, System.IDisposable
     // on a dataless or unconnected schema without complaint.
     if ((!ReadTransactionPreconditionOverride) && _zd.IsDataless()) throw new Zaltario.UBase.ClientException("Attempt to create ReadTransaction on dataless schema","UCell%Extent");
     if ((!ReadTransactionPreconditionOverride) && (_zs == null) && (_zc == null)) throw new Zaltario.UBase.ClientException("Attempt to create ReadTransaction on disconnected schema","UCell%Extent");
-    return new ReadTransaction(new global::Zaltario.ELNEZA.TES.ReadTransaction(_zd),this);
+    return new ReadTransaction(new global::ELNEZA.TES.ReadTransaction(_zd),this);
   }
   /// <summary>
   /// Returns null on a dataless schema instead of throwing, so callers must check the result before
@@ -83,7 +83,7 @@ public class Schema : Zaltario.UBase.IConvertibleSchema, System.IDisposable
   public WriteTransaction WriteTransaction () {
     WriteTransaction _xact = null;
     if (!_zd.IsDataless()) {
-      _xact = new WriteTransaction(new global::Zaltario.ELNEZA.TES.WriteTransaction(_zd),this);
+      _xact = new WriteTransaction(new global::ELNEZA.TES.WriteTransaction(_zd),this);
     }
     return _xact;
   }
@@ -119,7 +119,7 @@ public class Schema : Zaltario.UBase.IConvertibleSchema, System.IDisposable
     if (persistent) {
       // The persistent store is created with the value 300 and the caller's schema major and minor
       // versions.
-      _zp = new global::Zaltario.ELNEZA.TES.Persistent(_zd,300,schema_major_version,schema_minor_version);
+      _zp = new global::ELNEZA.TES.Persistent(_zd,300,schema_major_version,schema_minor_version);
       foreach (SchemaConverter _conv in _zl) {
         _zp.AddConverter(_conv);
       }

@@ -1,5 +1,4 @@
 using TalreLio.Zaltario.UPerm;
-using TalreLio.Zaltario.UPerm.Users;
 //---------------------------------------------------------------------------------------------------------
 namespace Zaltario.UPerm
 {

@@ -109,7 +109,7 @@ namespace Zaltario.UPerm {
       return ToString();
     }
 
-    public override bool Equals(Object obj) {
+    public override bool Equals(object obj) {
       if (obj == null)
         return false;
 
@@ -235,7 +235,7 @@ namespace Zaltario.UPerm {
       return ToString();
     }
 
-    public override bool Equals(Object obj) {
+    public override bool Equals(object obj) {
       if (obj == null)
         return false;
 
@@ -349,7 +349,7 @@ namespace Zaltario.UPerm {
       return ToString();
     }
 
-    public override bool Equals(Object obj) {
+    public override bool Equals(object obj) {
       if (obj == null)
         return false;
 

@@ -1,6 +1,4 @@
 using System;
-using System.Configuration;
-using System.Data.SqlClient;
 
 namespace Zaltario.Utils
 {

@@ -32,7 +32,7 @@ namespace Zaltario.UCell.CellData
         internal ELNEZA.TES.Client _zc; // client object (null if service-process)
         ELNEZA.TES.Persistent _zp; // persistent object (null if dataless)
         List< UBase.SchemaConverter > _zl; // converters to be applied at Serve
-        Schema._Server _zs; // server object (null if client-process)
+        _Server _zs; // server object (null if client-process)
         bool _rxpo; // whether to override precondition in ReadTransaction
 
         UBase.InvocationData _invd; // InvocationData of current/last transaction
@@ -144,7 +144,7 @@ namespace Zaltario.UCell.CellData
         public void ConnectAsServer( Server service_impl, bool persistent, uint schema_major_version, uint schema_minor_version ) {
             string service_name = "UCell%CellData";
             CreateSchemaContents(service_impl, persistent, service_name, schema_major_version, schema_minor_version);
-            _zs = new UCell.CellData.Schema._Server(this, service_impl, service_name);
+            _zs = new UCell.CellData._Server(this, service_impl, service_name);
         }
 
         /// Server method: connect as server with cell name.
@@ -152,7 +152,7 @@ namespace Zaltario.UCell.CellData
             // Uses the cell id's string form as the prefix, matching the client's "name%" form.
             string service_name = cell.Id.ToString() + "%UCell%CellData";
             CreateSchemaContents(service_impl, persistent, service_name, schema_major_version, schema_minor_version);
-            _zs = new UCell.CellData.Schema._Server(this, service_impl, service_name, cell);
+            _zs = new UCell.CellData._Server(this, service_impl, service_name, cell);
         }
 
         void CreateSchemaContents(Server service_impl, bool persistent, string service_name, uint schema_major_version, uint schema_minor_version) {       

@@ -1,5 +1,4 @@
 using TalreLio.Zaltario.UConfig.Params;
-using TalreLio.ELNEZA.TES;
 //---------------------------------------------------------------------------------------------------------
 namespace Zaltario.UConfig.Params
 {

@@ -8,8 +8,6 @@ namespace Zaltario.UMulticast.Assigned {
     using TalreLio.Zaltario.UMulticast.Assigned;
     using ELNEZA.TES;
     using ELNEZA.Marshalling;
-    using Zaltario.UBase.Internal;
-    using ELNEZA.TES.Trace;
 
     // Internal server implementation
     internal class _Server : ELNEZA.TES.Server {

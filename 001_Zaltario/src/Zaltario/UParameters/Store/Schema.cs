@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
 using ELNEZA.Marshalling;
-using ELNEZA.Event;
 using TES = ELNEZA.TES;
 using Zaltario.UBase;
 using Object = Zaltario.UBase.Object;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ELNEZA.TES;
-using ELNEZA.BSON;
 using Zaltario.UBase;
 using Zaltario.UCell;
 

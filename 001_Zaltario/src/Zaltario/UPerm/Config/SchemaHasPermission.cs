@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ELNEZA.TES;
-using ELNEZA.BSON;
 using Zaltario.UBase;
 using Zaltario.UCell;
 
@@ -38,13 +37,13 @@ public class SchemaHasPermission {
     public static ICursor<Zaltario.UPerm.Config.SchemaPermission> module_schema_group_(ReadTransaction _xact, string module_, string schema_) {
       return new Cursor<SchemaPermission, ___lop_key_module_schema_group_>(_xact._zd._index_table_SchemaHasPermission_module_schema_group_, _xact._zd._table_SchemaHasPermission, new ___lop_key_module_schema_group_(module_, schema_, 1), new ___lop_key_module_schema_group_(module_, schema_, 3));
     }
-    public static ICursor<Zaltario.UPerm.Config.SchemaPermission> module_schema_group_(ReadTransaction _xact, string module_, string schema_, Zaltario.UPerm.Config.Group group_) {
+    public static ICursor<Zaltario.UPerm.Config.SchemaPermission> module_schema_group_(ReadTransaction _xact, string module_, string schema_, Zaltario.UPerm.Group group_) {
       return new Cursor<SchemaPermission, ___lop_key_module_schema_group_>(_xact._zd._index_table_SchemaHasPermission_module_schema_group_, _xact._zd._table_SchemaHasPermission, new ___lop_key_module_schema_group_(module_, schema_, group_, 1), new ___lop_key_module_schema_group_(module_, schema_, group_, 3));
     }
     public static ICursor<Zaltario.UPerm.Config.SchemaPermission> group_(ReadTransaction _xact) {
       return new Cursor<SchemaPermission, ___lop_key_group_>(_xact._zd._index_table_SchemaHasPermission_group_, _xact._zd._table_SchemaHasPermission, new ___lop_key_group_(1), new ___lop_key_group_(3));
     }
-    public static ICursor<Zaltario.UPerm.Config.SchemaPermission> group_(ReadTransaction _xact, Zaltario.UPerm.Config.Group group_) {
+    public static ICursor<Zaltario.UPerm.Config.SchemaPermission> group_(ReadTransaction _xact, Zaltario.UPerm.Group group_) {
       return new Cursor<SchemaPermission, ___lop_key_group_>(_xact._zd._index_table_SchemaHasPermission_group_, _xact._zd._table_SchemaHasPermission, new ___lop_key_group_(group_, 1), new ___lop_key_group_(group_, 3));
     }
     /// <summary>
@@ -55,11 +54,11 @@ public class SchemaHasPermission {
       internal IndexPrefix __prefix;
       internal string module_;
       internal string schema_;
-      internal Zaltario.UPerm.Config.Group group_;
-      internal ___lop_key_module_schema_group_(ushort _prefix) { module_ = new String('0',0) ; schema_ = new String('0',0) ; group_ = default (Zaltario.UPerm.Config.Group) ; __prefix = new IndexPrefix(0,_prefix);}
-      internal ___lop_key_module_schema_group_(string module_, ushort _prefix) { this.module_ = module_; schema_ = new String('0',0) ; group_ = default (Zaltario.UPerm.Config.Group) ; __prefix = new IndexPrefix(1,_prefix);}
-      internal ___lop_key_module_schema_group_(string module_, string schema_, ushort _prefix) { this.module_ = module_; this.schema_ = schema_; group_ = default (Zaltario.UPerm.Config.Group) ; __prefix = new IndexPrefix(2,_prefix);}
-      internal ___lop_key_module_schema_group_(string module_, string schema_, Zaltario.UPerm.Config.Group group_, ushort _prefix) { this.module_ = module_; this.schema_ = schema_; this.group_ = group_; __prefix = new IndexPrefix(3,_prefix);}
+      internal Zaltario.UPerm.Group group_;
+      internal ___lop_key_module_schema_group_(ushort _prefix) { module_ = new String('0',0) ; schema_ = new String('0',0) ; group_ = default (Zaltario.UPerm.Group) ; __prefix = new IndexPrefix(0,_prefix);}
+      internal ___lop_key_module_schema_group_(string module_, ushort _prefix) { this.module_ = module_; schema_ = new String('0',0) ; group_ = default (Zaltario.UPerm.Group) ; __prefix = new IndexPrefix(1,_prefix);}
+      internal ___lop_key_module_schema_group_(string module_, string schema_, ushort _prefix) { this.module_ = module_; this.schema_ = schema_; group_ = default (Zaltario.UPerm.Group) ; __prefix = new IndexPrefix(2,_prefix);}
+      internal ___lop_key_module_schema_group_(string module_, string schema_, Zaltario.UPerm.Group group_, ushort _prefix) { this.module_ = module_; this.schema_ = schema_; this.group_ = group_; __prefix = new IndexPrefix(3,_prefix);}
     }
     /// <summary>
     /// Strings are compared with ordinal ordering, so case and culture do not merge keys. "A" and
@@ -107,9 +106,9 @@ public class SchemaHasPermission {
     /// </summary>
     internal struct ___lop_key_group_ {
       internal IndexPrefix __prefix;
-      internal Zaltario.UPerm.Config.Group group_;
-      internal ___lop_key_group_(ushort _prefix) { group_ = default (Zaltario.UPerm.Config.Group) ; __prefix = new IndexPrefix(0,_prefix);}
-      internal ___lop_key_group_(Zaltario.UPerm.Config.Group group_, ushort _prefix) { this.group_ = group_; __prefix = new IndexPrefix(1,_prefix);}
+      internal Zaltario.UPerm.Group group_;
+      internal ___lop_key_group_(ushort _prefix) { group_ = default (Zaltario.UPerm.Group) ; __prefix = new IndexPrefix(0,_prefix);}
+      internal ___lop_key_group_(Zaltario.UPerm.Group group_, ushort _prefix) { this.group_ = group_; __prefix = new IndexPrefix(1,_prefix);}
     }
     internal struct ___lop_cmp_group_ : IComparer<___lop_key_group_> {
       public int Compare(___lop_key_group_ one, ___lop_key_group_ other) {

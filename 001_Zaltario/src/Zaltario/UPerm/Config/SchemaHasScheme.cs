@@ -1,7 +1,6 @@
 using System;
 
 using Zaltario.UBase;
-using ELNEZA=Zaltario.UCore.Network;
 
 namespace Zaltario.UPerm.Config
 {

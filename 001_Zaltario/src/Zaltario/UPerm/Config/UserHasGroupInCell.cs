@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ELNEZA.TES;
-using ELNEZA.BSON;
 using Zaltario.UBase;
 using Zaltario.UCell;
 
@@ -43,14 +42,14 @@ public class UserHasGroupInCell {
       // so this cursor walks the whole index.
       return new Cursor<UserGroupCell, ___lop_key_user_group_cell_>(_xact._zd._index_table_UserHasGroupInCell_user_group_cell_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_user_group_cell_(1), new ___lop_key_user_group_cell_(3));
     }
-    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> user_group_cell_(ReadTransaction _xact, Zaltario.UPerm.Config.User user_) {
+    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> user_group_cell_(ReadTransaction _xact, Zaltario.UPerm.User user_) {
       // Only the user is fixed here, so the range spans every group and cell for that user.
       return new Cursor<UserGroupCell, ___lop_key_user_group_cell_>(_xact._zd._index_table_UserHasGroupInCell_user_group_cell_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_user_group_cell_(user_, 1), new ___lop_key_user_group_cell_(user_, 3));
     }
-    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> user_group_cell_(ReadTransaction _xact, Zaltario.UPerm.Config.User user_, Zaltario.UPerm.Config.Group group_) {
+    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> user_group_cell_(ReadTransaction _xact, Zaltario.UPerm.User user_, Zaltario.UPerm.Group group_) {
       return new Cursor<UserGroupCell, ___lop_key_user_group_cell_>(_xact._zd._index_table_UserHasGroupInCell_user_group_cell_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_user_group_cell_(user_, group_, 1), new ___lop_key_user_group_cell_(user_, group_, 3));
     }
-    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> user_group_cell_(ReadTransaction _xact, Zaltario.UPerm.Config.User user_, Zaltario.UPerm.Config.Group group_, Zaltario.UCell.Cell cell_) {
+    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> user_group_cell_(ReadTransaction _xact, Zaltario.UPerm.User user_, Zaltario.UPerm.Group group_, Zaltario.UCell.Cell cell_) {
       // All three fields are set, so the range holds only the rows that match this user, group and
       // cell exactly.
       return new Cursor<UserGroupCell, ___lop_key_user_group_cell_>(_xact._zd._index_table_UserHasGroupInCell_user_group_cell_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_user_group_cell_(user_, group_, cell_, 1), new ___lop_key_user_group_cell_(user_, group_, cell_, 3));
@@ -58,22 +57,22 @@ public class UserHasGroupInCell {
     public static ICursor<Zaltario.UPerm.Config.UserGroupCell> group_cell_(ReadTransaction _xact) {
       return new Cursor<UserGroupCell, ___lop_key_group_cell_>(_xact._zd._index_table_UserHasGroupInCell_group_cell_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_group_cell_(1), new ___lop_key_group_cell_(3));
     }
-    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> group_cell_(ReadTransaction _xact, Zaltario.UPerm.Config.Group group_) {
+    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> group_cell_(ReadTransaction _xact, Zaltario.UPerm.Group group_) {
       return new Cursor<UserGroupCell, ___lop_key_group_cell_>(_xact._zd._index_table_UserHasGroupInCell_group_cell_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_group_cell_(group_, 1), new ___lop_key_group_cell_(group_, 3));
     }
-    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> group_cell_(ReadTransaction _xact, Zaltario.UPerm.Config.Group group_, Zaltario.UCell.Cell cell_) {
+    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> group_cell_(ReadTransaction _xact, Zaltario.UPerm.Group group_, Zaltario.UCell.Cell cell_) {
       return new Cursor<UserGroupCell, ___lop_key_group_cell_>(_xact._zd._index_table_UserHasGroupInCell_group_cell_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_group_cell_(group_, cell_, 1), new ___lop_key_group_cell_(group_, cell_, 3));
     }
     public static ICursor<Zaltario.UPerm.Config.UserGroupCell> user_(ReadTransaction _xact) {
       return new Cursor<UserGroupCell, ___lop_key_user_>(_xact._zd._index_table_UserHasGroupInCell_user_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_user_(1), new ___lop_key_user_(3));
     }
-    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> user_(ReadTransaction _xact, Zaltario.UPerm.Config.User user_) {
+    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> user_(ReadTransaction _xact, Zaltario.UPerm.User user_) {
       return new Cursor<UserGroupCell, ___lop_key_user_>(_xact._zd._index_table_UserHasGroupInCell_user_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_user_(user_, 1), new ___lop_key_user_(user_, 3));
     }
     public static ICursor<Zaltario.UPerm.Config.UserGroupCell> group_(ReadTransaction _xact) {
       return new Cursor<UserGroupCell, ___lop_key_group_>(_xact._zd._index_table_UserHasGroupInCell_group_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_group_(1), new ___lop_key_group_(3));
     }
-    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> group_(ReadTransaction _xact, Zaltario.UPerm.Config.Group group_) {
+    public static ICursor<Zaltario.UPerm.Config.UserGroupCell> group_(ReadTransaction _xact, Zaltario.UPerm.Group group_) {
       return new Cursor<UserGroupCell, ___lop_key_group_>(_xact._zd._index_table_UserHasGroupInCell_group_, _xact._zd._table_UserHasGroupInCell, new ___lop_key_group_(group_, 1), new ___lop_key_group_(group_, 3));
     }
     /// <summary>
@@ -83,17 +82,17 @@ public class UserHasGroupInCell {
     /// </summary>
     internal struct ___lop_key_user_group_cell_ {
       internal IndexPrefix __prefix;
-      internal Zaltario.UPerm.Config.User user_;
-      internal Zaltario.UPerm.Config.Group group_;
+      internal Zaltario.UPerm.User user_;
+      internal Zaltario.UPerm.Group group_;
       internal Zaltario.UCell.Cell cell_;
       /// <summary>
       /// Fields left at their default are never compared, because the comparer stops at the first
       /// field whose marker is not 2.
       /// </summary>
-      internal ___lop_key_user_group_cell_(ushort _prefix) { user_ = default (Zaltario.UPerm.Config.User) ; group_ = default (Zaltario.UPerm.Config.Group) ; cell_ = default (Zaltario.UCell.Cell) ; __prefix = new IndexPrefix(0,_prefix);}
-      internal ___lop_key_user_group_cell_(Zaltario.UPerm.Config.User user_, ushort _prefix) { this.user_ = user_; group_ = default (Zaltario.UPerm.Config.Group) ; cell_ = default (Zaltario.UCell.Cell) ; __prefix = new IndexPrefix(1,_prefix);}
-      internal ___lop_key_user_group_cell_(Zaltario.UPerm.Config.User user_, Zaltario.UPerm.Config.Group group_, ushort _prefix) { this.user_ = user_; this.group_ = group_; cell_ = default (Zaltario.UCell.Cell) ; __prefix = new IndexPrefix(2,_prefix);}
-      internal ___lop_key_user_group_cell_(Zaltario.UPerm.Config.User user_, Zaltario.UPerm.Config.Group group_, Zaltario.UCell.Cell cell_, ushort _prefix) { this.user_ = user_; this.group_ = group_; this.cell_ = cell_; __prefix = new IndexPrefix(3,_prefix);}
+      internal ___lop_key_user_group_cell_(ushort _prefix) { user_ = default (Zaltario.UPerm.User) ; group_ = default (Zaltario.UPerm.Group) ; cell_ = default (Zaltario.UCell.Cell) ; __prefix = new IndexPrefix(0,_prefix);}
+      internal ___lop_key_user_group_cell_(Zaltario.UPerm.User user_, ushort _prefix) { this.user_ = user_; group_ = default (Zaltario.UPerm.Group) ; cell_ = default (Zaltario.UCell.Cell) ; __prefix = new IndexPrefix(1,_prefix);}
+      internal ___lop_key_user_group_cell_(Zaltario.UPerm.User user_, Zaltario.UPerm.Group group_, ushort _prefix) { this.user_ = user_; this.group_ = group_; cell_ = default (Zaltario.UCell.Cell) ; __prefix = new IndexPrefix(2,_prefix);}
+      internal ___lop_key_user_group_cell_(Zaltario.UPerm.User user_, Zaltario.UPerm.Group group_, Zaltario.UCell.Cell cell_, ushort _prefix) { this.user_ = user_; this.group_ = group_; this.cell_ = cell_; __prefix = new IndexPrefix(3,_prefix);}
     }
     /// <summary>
     /// Works field by field. It compares the markers first, then compares the values only when both
@@ -145,11 +144,11 @@ public class UserHasGroupInCell {
     /// </summary>
     internal struct ___lop_key_group_cell_ {
       internal IndexPrefix __prefix;
-      internal Zaltario.UPerm.Config.Group group_;
+      internal Zaltario.UPerm.Group group_;
       internal Zaltario.UCell.Cell cell_;
-      internal ___lop_key_group_cell_(ushort _prefix) { group_ = default (Zaltario.UPerm.Config.Group) ; cell_ = default (Zaltario.UCell.Cell) ; __prefix = new IndexPrefix(0,_prefix);}
-      internal ___lop_key_group_cell_(Zaltario.UPerm.Config.Group group_, ushort _prefix) { this.group_ = group_; cell_ = default (Zaltario.UCell.Cell) ; __prefix = new IndexPrefix(1,_prefix);}
-      internal ___lop_key_group_cell_(Zaltario.UPerm.Config.Group group_, Zaltario.UCell.Cell cell_, ushort _prefix) { this.group_ = group_; this.cell_ = cell_; __prefix = new IndexPrefix(2,_prefix);}
+      internal ___lop_key_group_cell_(ushort _prefix) { group_ = default (Zaltario.UPerm.Group) ; cell_ = default (Zaltario.UCell.Cell) ; __prefix = new IndexPrefix(0,_prefix);}
+      internal ___lop_key_group_cell_(Zaltario.UPerm.Group group_, ushort _prefix) { this.group_ = group_; cell_ = default (Zaltario.UCell.Cell) ; __prefix = new IndexPrefix(1,_prefix);}
+      internal ___lop_key_group_cell_(Zaltario.UPerm.Group group_, Zaltario.UCell.Cell cell_, ushort _prefix) { this.group_ = group_; this.cell_ = cell_; __prefix = new IndexPrefix(2,_prefix);}
     }
     internal struct ___lop_cmp_group_cell_ : IComparer<___lop_key_group_cell_> {
       public int Compare(___lop_key_group_cell_ one, ___lop_key_group_cell_ other) {
@@ -183,9 +182,9 @@ public class UserHasGroupInCell {
     /// </summary>
     internal struct ___lop_key_user_ {
       internal IndexPrefix __prefix;
-      internal Zaltario.UPerm.Config.User user_;
-      internal ___lop_key_user_(ushort _prefix) { user_ = default (Zaltario.UPerm.Config.User) ; __prefix = new IndexPrefix(0,_prefix);}
-      internal ___lop_key_user_(Zaltario.UPerm.Config.User user_, ushort _prefix) { this.user_ = user_; __prefix = new IndexPrefix(1,_prefix);}
+      internal Zaltario.UPerm.User user_;
+      internal ___lop_key_user_(ushort _prefix) { user_ = default (Zaltario.UPerm.User) ; __prefix = new IndexPrefix(0,_prefix);}
+      internal ___lop_key_user_(Zaltario.UPerm.User user_, ushort _prefix) { this.user_ = user_; __prefix = new IndexPrefix(1,_prefix);}
     }
     internal struct ___lop_cmp_user_ : IComparer<___lop_key_user_> {
       public int Compare(___lop_key_user_ one, ___lop_key_user_ other) {
@@ -208,9 +207,9 @@ public class UserHasGroupInCell {
     /// </summary>
     internal struct ___lop_key_group_ {
       internal IndexPrefix __prefix;
-      internal Zaltario.UPerm.Config.Group group_;
-      internal ___lop_key_group_(ushort _prefix) { group_ = default (Zaltario.UPerm.Config.Group) ; __prefix = new IndexPrefix(0,_prefix);}
-      internal ___lop_key_group_(Zaltario.UPerm.Config.Group group_, ushort _prefix) { this.group_ = group_; __prefix = new IndexPrefix(1,_prefix);}
+      internal Zaltario.UPerm.Group group_;
+      internal ___lop_key_group_(ushort _prefix) { group_ = default (Zaltario.UPerm.Group) ; __prefix = new IndexPrefix(0,_prefix);}
+      internal ___lop_key_group_(Zaltario.UPerm.Group group_, ushort _prefix) { this.group_ = group_; __prefix = new IndexPrefix(1,_prefix);}
     }
     internal struct ___lop_cmp_group_ : IComparer<___lop_key_group_> {
       public int Compare(___lop_key_group_ one, ___lop_key_group_ other) {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using TalreLio.System;
 using TalreLio.System.Collections.Generic;
 using TalreLio.Zaltario.UBase;
@@ -11,7 +10,6 @@ using Zaltario.UBase;
 using Zaltario.UCell;
 using Zaltario.UPerm;
 using Zaltario.UPerm.Config;
-using Zaltario.ElneZa.TES.Impl;
 
 namespace Zaltario.UPerm.Config 
 {

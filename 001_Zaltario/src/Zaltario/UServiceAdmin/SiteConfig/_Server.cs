@@ -4,6 +4,7 @@ using System.Net;
 using System.Collections.Generic;
 using Zaltario.UBase;
 using Zaltario.UCell;
+using Version = Zaltario.UServiceAdmin.Version;
 
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Zaltario.UBase;
 using ELNEZA.TES;
-using ELNEZA.Lop;
 namespace Zaltario.USpatial.Ownership
 {
     /// <summary>

@@ -31,7 +31,7 @@ namespace Zaltario.USpatial.Ownership
     /// <summary>
     /// Same as the other constructor, but also passes a Cell to the base server.
     /// </summary>
-    internal _Server(Schema schema, Server server, string service_name, Cell cell) : base(schema._zd, (IPEndPoint)MulticastAssignment.AssignMcast(service_name), cell, service_name, "USpatial", "Ownership", 0, true)
+    internal _Server(Schema schema, Server server, string service_name, Zaltario.UCell.Cell cell) : base(schema._zd, (IPEndPoint)MulticastAssignment.AssignMcast(service_name), cell, service_name, "USpatial", "Ownership", 0, true)
     {
       _schema = schema;
       _server = server;

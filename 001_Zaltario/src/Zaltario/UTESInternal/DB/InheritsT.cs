@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Zaltario.UBase;
-using Zaltario.UCell.Filter;
-using Zaltario.UCell.Stream;
 using ELNEZA.TES;
 
 namespace Zaltario.UTESInternal.DB {

@@ -1,0 +1,18 @@
+using System;
+
+namespace Zaltario.UBase
+{
+    /// Thrown to a client when a service call or a schema operation fails.
+    public class ClientException : Exception
+    {
+        public ClientException(string message, string service) : base(message) { Service = service; }
+        /// The service name ("Module%Schema") the failure concerns.
+        public string Service { get; }
+    }
+
+    /// Thrown by a service dispatcher when the service's implementation throws.
+    public class UpcallException : Exception
+    {
+        public UpcallException(string message, Exception inner) : base(message, inner) { }
+    }
+}
