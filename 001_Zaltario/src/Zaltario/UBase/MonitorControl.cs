@@ -115,7 +115,7 @@ namespace Zaltario.UBase
 
         /// <summary>
         /// Drops the oldest text so the kept part is shorter than MaxLength and begins after a
-        /// '\r'. Example: MaxLength 100, length 130, next '\r' at index 34: removes 35 characters,
+        /// '\n'. Example: MaxLength 100, length 130, next '\n' at index 34: removes 35 characters,
         /// leaving 95.
         /// </summary>
         private void Trim()
@@ -132,16 +132,16 @@ namespace Zaltario.UBase
             {
                 int start = builder.Length - maxLength;
 
-                // trim from the beginning up to and including the next carriage return.
+                // trim from the beginning up to and including the next line feed, which ends a line on every platform.
                 while (start < builder.Length)
                 {
-                    if (builder[start] == '\r')
+                    if (builder[start] == '\n')
                     {
                         break;
                     }
                     start++;
                 }
-                builder.Remove(0, start + 1);
+                builder.Remove(0, System.Math.Min(start + 1, builder.Length));
 
             }
         }
