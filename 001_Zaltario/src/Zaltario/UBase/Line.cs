@@ -9,7 +9,7 @@ namespace Zaltario.UBase
 	 *
 	 *F:!
 	 */
-	public struct Line : IFormattable, IComparable<Line>, IEquatable<Line>
+	public partial struct Line : IFormattable, IComparable<Line>, IEquatable<Line>
 	{
 		/*F:0:
 		 *<p>
