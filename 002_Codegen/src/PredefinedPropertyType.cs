@@ -11,7 +11,7 @@ namespace Codegen
         public string? SystemType { get; private set; }
         public bool IsObject { get; private set; }
 
-        public PredefinedPropertyType(string? codeName, string? codeNamespace, string? udmType, bool isObject)
+        public PredefinedPropertyType(string? codeName, string? codeNamespace, string? udmType, bool isObject = false)
         {
             this.CodeName = codeName;
             this.CodeNamespace = codeNamespace;
