@@ -5,14 +5,27 @@ using Xunit;
 namespace Zaltario.Tests.Codegen
 {
     /// Runs ubigen as a user does: its app host in its output folder, in a fresh working folder.
-    public class UbigenTests
+    public class UbigenTests : IDisposable
     {
+        readonly List<string> folders = new();
+
         static readonly string UbigenDirectory = typeof(UbigenTests).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>()
             .Single(x => x.Key == "UbigenDirectory").Value;
 
-        static (string Output, string Folder) Run(string ubigenDirectory, string definitions, params string[] args)
+        public void Dispose()
         {
-            var folder = Directory.CreateTempSubdirectory("ubigen-").FullName;
+            foreach (var folder in folders) Directory.Delete(folder, true);
+        }
+
+        string TempFolder(string prefix)
+        {
+            folders.Add(Directory.CreateTempSubdirectory(prefix).FullName);
+            return folders[^1];
+        }
+
+        (string Output, string Folder) Run(string ubigenDirectory, string definitions, params string[] args)
+        {
+            var folder = TempFolder("ubigen-");
             var start = new ProcessStartInfo(Path.Combine(ubigenDirectory, "ubigen"))
             {
                 WorkingDirectory = folder, RedirectStandardOutput = true, RedirectStandardError = true,
@@ -107,7 +120,7 @@ namespace Zaltario.Tests.Codegen
             var ubigenDirectory = UbigenDirectory;
             if (printer != null)
             {
-                ubigenDirectory = Directory.CreateTempSubdirectory("ubigen-bin-").FullName;
+                ubigenDirectory = TempFolder("ubigen-bin-");
                 foreach (var file in Directory.GetFiles(UbigenDirectory, "*", SearchOption.AllDirectories))
                 {
                     var copy = Path.Combine(ubigenDirectory, Path.GetRelativePath(UbigenDirectory, file));
