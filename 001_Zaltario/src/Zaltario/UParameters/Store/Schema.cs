@@ -18,6 +18,7 @@ namespace Zaltario.UParameters.Store
     internal TES.Client _zc;
     TES.Persistent _zp;
     List<SchemaConverter> _zl;
+    _Server _zs;
     bool _rxpo;
     InvocationData _invd;
     
@@ -77,7 +78,7 @@ namespace Zaltario.UParameters.Store
     }
     
     /// <summary>
-    /// Dispose only disconnects the client. The schema, its tables and the persistent store stay as
+    /// Dispose only disconnects the client and the server. The schema, its tables and the persistent store stay as
     /// they are.
     /// </summary>
     public void Dispose()
@@ -99,6 +100,8 @@ namespace Zaltario.UParameters.Store
     {
       if (_zc != null) _zc.Dispose();
       _zc = null;
+      if (_zs != null) _zs.Dispose();
+      _zs = null;
     }
     
     public SchemaConversionHook GetHook()
@@ -151,6 +154,28 @@ namespace Zaltario.UParameters.Store
       // Sync runs before returning, so the tables are populated by the time a caller opens a
       // transaction.
       _zc.Sync();
+    }
+
+    public void ConnectAsServer(Server service_impl, bool persistent, uint schema_major_version, uint schema_minor_version)
+    {
+      CreateSchemaContents(service_impl, persistent, _serviceName, schema_major_version, schema_minor_version);
+      _zs = new _Server(this, service_impl, _serviceName);
+    }
+
+    public void ConnectAsServer(Server service_impl, bool persistent, uint schema_major_version, uint schema_minor_version, UCell.Cell cell)
+    {
+      // A per-cell server is named from the cell's Id, as a client names it by cell name.
+      string service_name = cell.Id.ToString() + "%" + _serviceName;
+      CreateSchemaContents(service_impl, persistent, service_name, schema_major_version, schema_minor_version);
+      _zs = new _Server(this, service_impl, service_name, cell);
+    }
+
+    /// <summary>
+    /// Valid only after ConnectAsServer: runs the requests that clients have sent.
+    /// </summary>
+    public void Dispatch(int timeout)
+    {
+      _zs.Serve(timeout);
     }
 
     void CreateSchemaContents(Server service_impl, bool persistent, string service_name,
