@@ -196,7 +196,7 @@ namespace Zaltario.UParameters
 
       private static bool TypeIsValid(Symbol type)
       {
-         UObject cast = GetObject(new OwnerType().DynamicType, false);
+         OwnerType cast = new OwnerType();
          // Narrowing the owner type's object to an object of the requested type leaves it nil when
          // the two types are not compatible, so Set(Symbol, ...) refuses any type outside the
          // OwnerType family.
