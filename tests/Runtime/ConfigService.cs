@@ -8,6 +8,8 @@ namespace Zaltario.Tests.Runtime
     /// A UCell Config service that keeps one name per cell.
     sealed class ConfigService : Server
     {
+        public Zaltario.UBase.InvocationData LastInvocation;
+
         public bool get_named_cell(Schema s, string name, out Cell cell)
         {
             using (var x = s.ReadTransaction())
@@ -27,6 +29,7 @@ namespace Zaltario.Tests.Runtime
 
         public bool set_cell_name(Schema s, Cell cell, string name)
         {
+            LastInvocation = s.InvocationData;
             using (var x = s.WriteTransaction())
             {
                 var row = Names.cell_(x, cell);

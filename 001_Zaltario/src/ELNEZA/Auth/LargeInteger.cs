@@ -135,6 +135,7 @@ namespace ELNEZA.Auth
 	internal class HugeInteger : WordInteger<HugeInteger>
 	{
 		public static implicit operator HugeInteger(int value) { return Of(value); }
+		public static HugeInteger operator +(HugeInteger a, int b) { return Of(a.Value + b); }
 		public static bool operator <=(HugeInteger a, HugeInteger b) { return a.Value <= b.Value; }
 		public static bool operator >=(HugeInteger a, HugeInteger b) { return a.Value >= b.Value; }
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using System.Threading;
 using Zaltario.UBase;
 using ELNEZA.Auth;
@@ -17,7 +16,7 @@ namespace ELNEZA.TES
     /// service goes, it fires the invalid handlers, waits for the service to serve again, syncs
     /// and fires the establish handlers.
     /// </summary>
-    public class Client : IDisposable
+    public class Client : IDisposable, IAuthTransport
     {
         readonly Schema schema;
         readonly string name;
@@ -29,6 +28,7 @@ namespace ELNEZA.TES
         uint lastCall;
         bool disposed, valid;
         AuthPermissions granted;
+        readonly ClientAuth login;
         ZeroedBinaryString user;
 
         sealed class Call
@@ -43,6 +43,7 @@ namespace ELNEZA.TES
             schema = s;
             name = serviceName;
             root = Settings.Root;
+            login = new ClientAuth(this, serviceName);
             connection = Connect(wait);
             lock (s.sync)
                 if (s.name == null) s.name = serviceName;
@@ -93,6 +94,12 @@ namespace ELNEZA.TES
             return Request(Connection.Auth, request.ToArray(), false);
         }
 
+        /// The login exchange's requests; with no session keys, a reply is never encrypted.
+        Stream IAuthTransport.Invoke(object finder, MemoryStream request, bool decrypt)
+        {
+            return InvokeAuth(request);
+        }
+
         Stream Request(byte kind, byte[] body, bool oneWay)
         {
             Connection c;
@@ -117,19 +124,17 @@ namespace ELNEZA.TES
             return call.Reply;
         }
 
-        /// Makes sure the connection holds at least the desired permission, asking the service to
-        /// authenticate the current user when it does not.
+        /// Makes sure the connection holds at least the desired permission, running the login
+        /// exchange for the current user when it does not.
         public void Authenticate(AuthPermissions desired)
         {
             lock (sync)
                 if (granted >= desired) return;
-            byte[] text = Encoding.UTF8.GetBytes(Environment.UserName);
-            ZeroedBinaryString me = new ZeroedBinaryString(text.Length);
-            text.CopyTo(me.Data, 0);
-            if (!Ask(0, me)) throw new ClientException("Could not authenticate to " + name + ".", name);
+            ZeroedBinaryString me = login.Authenticate(desired);
+            if (me == null) throw new ClientException("Could not authenticate to " + name + ".", name);
             lock (sync)
             {
-                granted = AuthPermissions.Update;
+                granted = login.Keys.Permissions;
                 user = me;
             }
         }
@@ -139,16 +144,15 @@ namespace ELNEZA.TES
         {
             ZeroedBinaryString me;
             lock (sync) me = user;
-            return me != null && Ask(2, null) ? me : null;
+            return me != null && Ask(2) ? me : null;
         }
 
         /// One authentication step; true when the service answers Authenticated.
-        bool Ask(byte step, ZeroedBinaryString who)
+        bool Ask(byte step)
         {
             MemoryStream request = new MemoryStream();
             UBinaryWriter writer = new UBinaryWriter(request);
             writer.Write(step);
-            if (who != null) who.Write(writer);
             writer.Flush();
             Stream reply = InvokeAuth(request);
             return reply != null && reply.ReadByte() == (int)ELNEZA.Messages.AuthResult.Authenticated;
