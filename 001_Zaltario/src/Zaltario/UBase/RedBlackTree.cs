@@ -117,8 +117,13 @@ namespace Zaltario.UBase
             return Insert(node);
         }
 
+        /// <summary>
+        /// Removes the node from the tree; deleting NotFound does nothing.
+        /// </summary>
         public void Delete(TNode z)
         {
+            if (z.sentinel)
+                return;
             TNode y = z, x;
             RedBlackColour removed = y.colour;
             if (z.left.sentinel)
