@@ -681,7 +681,8 @@ namespace TalreLio.Zaltario.UBase {
         }
         
         public global::Zaltario.UBase.Address Unmarshall(BinaryReader source) {
-            uint iaddr = (uint)IPAddress.NetworkToHostOrder(source.ReadInt32());
+            // Read as stored: the IPAddress(long) form holds the first address byte lowest.
+            uint iaddr = (uint)source.ReadInt32();
             // The port is read in BinaryReader's little-endian order, unlike the address before
             // it, so port 80 is the bytes 50 00 on the wire.
             ushort port = source.ReadUInt16();
@@ -753,11 +754,6 @@ namespace TalreLio.Zaltario.UBase {
         
         public void Unmarshall(BinaryReader source, out global::Zaltario.UBase.Symbol value) {
             ushort length = source.ReadUInt16();
-            // The declared length is clamped to 256, so at most 255 text bytes are read whatever
-            // the prefix claims.
-            if ((length > 256)) {
-                length = 256;
-            }
             // The prefix includes the terminator, so one less is read here as text.
             byte[] utf = source.ReadBytes((length - 1));
             string impl = Encoding.UTF8.GetString(utf);

@@ -274,6 +274,8 @@ namespace Zaltario.UBase
             // Mirror of the zero case in ULongToDateTime, so nOrigin is written as 0.
             if (value == TalreLio.Params.nOrigin)
                 return 0;
+            // Stored as UTC, since ULongToDateTime gives local time back.
+            value = value.ToUniversalTime();
             // Times before uOrigin cannot be expressed as an unsigned offset and are clamped to 1,
             // which is distinct from the unset value 0.
             if (value < TalreLio.Params.uOrigin)

@@ -302,7 +302,8 @@ namespace Zaltario.UBase
 				Internalise("", out impl, out tag);
 			}
 		}
-		private static Map<string, int> symbol_table = new Map<string, int>(default(BaseComparer<string>));
+		// Ordinal, so that only identical names share a tag.
+		private static Map<string, int> symbol_table = new Map<string, int>(StringComparer.Ordinal);
 
 		private static string nil_string = "";
 	}
