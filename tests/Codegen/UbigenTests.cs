@@ -48,24 +48,10 @@ namespace Zaltario.Tests.Codegen
             return Directory.GetFiles(Path.Combine(folder, "output"), pattern).Select(Path.GetFileName).Order().ToArray();
         }
 
-        /// The generated code builds on the platform's object handles and TalreLio marshallers. Until
-        /// 001_Zaltario compiles all of them, the test compile may fail only for those that are absent.
         static void AssertTestCompileSucceeds(string output)
         {
-            string[] needed = ["Zaltario.UBase.Id", "Zaltario.UBase.Symbol", "Zaltario.UBase.UObject", "Zaltario.UBase.IObject",
-                "Zaltario.UBase.Inheritance", "TalreLio.Zaltario.UBase.Id", "TalreLio.Zaltario.UBase.Symbol",
-                "TalreLio.Zaltario.UBase.UObject", "TalreLio.System.Double", "TalreLio.System.DateTime"];
-            var platform = typeof(Zaltario.UBase.IMarshaller<>).Assembly;
-            var missing = needed.Where(x => platform.GetType(x) == null).ToList();
             Assert.Contains("Performing test compilation...", output);
-            if (missing.Count == 0)
-            {
-                Assert.Contains("Compilation success", output);
-                return;
-            }
-            var names = string.Join("|", missing.SelectMany(x => x.Split('.')).Distinct());
-            Assert.All(output.Split('\n').Where(x => x.Contains(": error ")),
-                x => Assert.Matches($"error CS0234: The type or namespace name '({names})' does not exist in the namespace '[A-Za-z.]+'", x));
+            Assert.Contains("Compilation success", output);
         }
 
         [Fact]
