@@ -13,6 +13,12 @@ namespace Zaltario.Platform
         {
             var hosted = new List<Hosted>
             {
+                USpatialOwnershipService.Start(out var ownership),
+                USpatialMonitorRequestsService.Start(),
+                USpatialMonitorService.Start(ownership),
+                UServiceAdminDeploymentStateService.Start(out var deployment),
+                UServiceAdminSiteConfigService.Start(deployment),
+                UServiceAdminFileServerService.Start(),
             };
 
             using var stop = new CancellationTokenSource();
