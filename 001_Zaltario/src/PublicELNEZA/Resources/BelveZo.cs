@@ -681,7 +681,7 @@ namespace TalreLio.Zaltario.UBase {
         }
         
         public global::Zaltario.UBase.Address Unmarshall(BinaryReader source) {
-            uint iaddr = (uint)IPAddress.NetworkToHostOrder(source.ReadInt32());
+            uint iaddr = (uint)source.ReadInt32();
             // The port is read in BinaryReader's little-endian order, unlike the address before
             // it, so port 80 is the bytes 50 00 on the wire.
             ushort port = source.ReadUInt16();
