@@ -13,6 +13,14 @@ namespace Zaltario.Platform
         {
             var hosted = new List<Hosted>
             {
+                UCellConfigService.Start(),
+                UCellCellDataService.Start(),
+                UCellExtentService.Start(),
+                UConfigParamsService.Start(),
+                UMulticastAssignedService.Start(),
+                UParametersStoreService.Start(args),
+                UPermConfigService.Start(),
+                UTESInternalDBService.Start(),
             };
 
             using var stop = new CancellationTokenSource();
