@@ -23,7 +23,7 @@ namespace Zaltario.Tests.Platform
         readonly Cell cell = new Cell(true), other = new Cell(true);
 
         /// Serves DeploymentState and SiteConfig and runs body with a client of each.
-        static void Site(System.Action<Schema, Deployment.Schema> body) => Host.Bounded(() =>
+        static void Site(System.Action<Schema, Deployment.Schema> body) => Standin.Bounded(() =>
         {
             using (var host = new Host())
             {
@@ -102,7 +102,7 @@ namespace Zaltario.Tests.Platform
             State desired;
             using (var r = site.ReadTransaction()) desired = DesiredState.service_(r).Single();
             Assert.Equal((V2, cell, node, Running), (desired.version_, desired.cell_, desired.node_, desired.status_));
-            Host.WaitFor(() => { using (var r = last.ReadTransaction()) return Deployment.LastDesiredState.service_cell_(r, desired.service_, cell).Any(l => l.node_ == node); });
+            Standin.WaitFor(() => { using (var r = last.ReadTransaction()) return Deployment.LastDesiredState.service_cell_(r, desired.service_, cell).Any(l => l.node_ == node); });
 
             Assert.Equal(new[] { "n1" }, site.controllers_not_in_current_migration_state());
             Assert.True(site.assert_status(desired));
@@ -121,15 +121,15 @@ namespace Zaltario.Tests.Platform
             Fails("service acme/tools/clock is disabled in cell " + cell, site.deploy_service(Clock, V1, cell, node, out errors), errors);
 
             Ok(site.undeploy_service_all_cells(Clock, out errors), errors);
-            Host.WaitFor(() => { using (var r = last.ReadTransaction()) return !Deployment.LastDesiredState.service_cell_(r).Any(); });
+            Standin.WaitFor(() => { using (var r = last.ReadTransaction()) return !Deployment.LastDesiredState.service_cell_(r).Any(); });
             site.set_automatic_deployment(true);
             Ok(site.set_disabled_cells(Clock, new SortedSet<Cell>(), out errors), errors);
             Ok(site.deploy_if_automatic(out errors), errors);
-            Host.WaitFor(() => { using (var r = last.ReadTransaction()) return Deployment.LastDesiredState.service_cell_(r).Any(); });
+            Standin.WaitFor(() => { using (var r = last.ReadTransaction()) return Deployment.LastDesiredState.service_cell_(r).Any(); });
         });
 
         [Fact]
-        public void FilesAreStoredUnderTheDataFolderAndFetched() => Host.Bounded(() =>
+        public void FilesAreStoredUnderTheDataFolderAndFetched() => Standin.Bounded(() =>
         {
             using (var host = new Host())
             using (var files = new Files.Schema(true))

@@ -22,7 +22,7 @@ namespace Zaltario.Tests.Platform
             new Shape(new List<Vector2D> { new Vector2D(0, 0), new Vector2D(size, 0), new Vector2D(size, size), new Vector2D(0, size) }, 3, 0, absolute);
 
         [Fact]
-        public void ShapesAreOwnedByTypesTheirDescendantsAndObjects() => Host.Bounded(() =>
+        public void ShapesAreOwnedByTypesTheirDescendantsAndObjects() => Standin.Bounded(() =>
         {
             using (var host = new Host())
             using (var client = new Ownership.Schema(false))
@@ -60,7 +60,7 @@ namespace Zaltario.Tests.Platform
         });
 
         [Fact]
-        public void MonitorRequestsAndExternalRolePrefixesAreKept() => Host.Bounded(() =>
+        public void MonitorRequestsAndExternalRolePrefixesAreKept() => Standin.Bounded(() =>
         {
             using (var host = new Host())
             using (var client = new Requests.Schema(false))
@@ -85,7 +85,7 @@ namespace Zaltario.Tests.Platform
         });
 
         [Fact]
-        public void LocationLinesFeedLocationsAndContainmentWithTheirEvents() => Host.Bounded(() =>
+        public void LocationLinesFeedLocationsAndContainmentWithTheirEvents() => Standin.Bounded(() =>
         {
             using (var host = new Host())
             using (var owners = new Ownership.Schema(false))
@@ -114,7 +114,7 @@ namespace Zaltario.Tests.Platform
                 monitor.Input("not a location");
                 monitor.Input(person + " 21 5 1");
                 var expected = new[] { "located Test::Robot", "located Test::Person", "in Test::room", "moved Test::Person 21", "out of Test::room", "in Test::reach" };
-                Host.WaitFor(() => { lock (events) return events.Count >= expected.Length; });
+                Standin.WaitFor(() => { lock (events) return events.Count >= expected.Length; });
                 Assert.Equal(expected, events);
                 using (var r = client.ReadTransaction())
                 {
