@@ -212,12 +212,13 @@ namespace ELNEZA.TES
         }
 
         /// After losing the service: fails the calls under way, fires the invalid handlers, waits
-        /// for the service and asks for a new sync. False once disposed.
+        /// for the service and asks for a new sync. False once disposed or when the process is
+        /// shutting down (Mono closes the connections of undisposed clients then).
         bool Reconnect(Connection lost)
         {
             lock (sync)
             {
-                if (disposed) return false;
+                if (disposed || Environment.HasShutdownStarted) return false;
                 connection = null;
                 granted = AuthPermissions.None;
                 user = null;
