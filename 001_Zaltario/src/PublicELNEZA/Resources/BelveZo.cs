@@ -664,8 +664,8 @@ namespace TalreLio.Zaltario.UBase {
             if ((value.AddressFamily != AddressFamily.InterNetwork)) {
                 throw new IOException(Messages.ZaltarioUnmarshalling);
             }
-            // GetAddressBytes returns the address in network order, so the receiver reads it as
-            // one big-endian 32-bit value.
+            // GetAddressBytes returns the address in network order, which the receiver reads as
+            // one 32-bit value in the IPAddress(long) form.
             sink.Write(value.Address.GetAddressBytes());
             // The port goes out in BinaryWriter's little-endian order and is cast to 16 bits, the
             // same width Unmarshall reads back.
