@@ -5,9 +5,8 @@ namespace Zaltario.UBase
     /// Thrown to a client when a service call or a schema operation fails.
     public class ClientException : Exception
     {
-        public ClientException(string message, string service) : base(message) { Service = service; }
-        /// The service name ("Module%Schema") the failure concerns.
-        public string Service { get; }
+        /// service: the name ("Module%Schema") of the service the failure concerns.
+        public ClientException(string message, string service) : base(message) { }
     }
 
     /// Thrown by a service dispatcher when the service's implementation throws.
