@@ -7,17 +7,14 @@ using Zaltario.UTESInternal.DB;
 
 namespace Zaltario.Platform
 {
-    /// Keeps descendant-ancestor pairs and mirrors them into this process's Zaltario.UBase.Inheritance; a set of pairs
-    /// that would make a type its own ancestor is refused whole.
+    /// Keeps descendant-ancestor pairs, which the runtime's Zaltario.UBase.Inheritance follows in every process; a set
+    /// of pairs that would make a type its own ancestor is refused whole.
     sealed class UTESInternalDBService : Server
     {
         public static Hosted Start()
         {
             var schema = new Schema(false);
             schema.ConnectAsServer(new UTESInternalDBService(), true, 1, 0);
-            using (var x = schema.ReadTransaction())
-                foreach (var pair in InheritsT.pair_idx(x)) Inheritance.Assert(pair.descendant_.Name, pair.ancestor_.Name);
-            Inheritance.Globalise();
             return new Hosted(schema.Dispatch, schema);
         }
 
@@ -32,8 +29,6 @@ namespace Zaltario.Platform
                 }
                 x.Commit();
             }
-            foreach (var pair in pairs) Inheritance.Assert(pair.descendant_.Name, pair.ancestor_.Name);
-            Inheritance.Globalise();
             return true;
         }
 
@@ -48,7 +43,6 @@ namespace Zaltario.Platform
                 if (!found) return false;
                 x.Commit();
             }
-            Inheritance.RemoveType(to_remove);
             return true;
         }
 

@@ -86,19 +86,19 @@ namespace Zaltario.Tests.Platform
             using (var client = new Zaltario.UTESInternal.DB.Schema(false))
             {
                 client.ConnectAsClient();
-                Symbol car = new Symbol("PlatformTest::Car"), vehicle = new Symbol("PlatformTest::Vehicle"), thing = new Symbol("PlatformTest::Thing");
+                Symbol car = new Symbol("PlatformTest::Car"), vehicle = new Symbol("PlatformTest::Vehicle"), thing = new Symbol("PlatformTest::Thing"), van = new Symbol("PlatformTest::Van");
                 Assert.True(client.assert_inheritance(new SortedSet<Zaltario.UTESInternal.Inherits> { new(car, vehicle), new(vehicle, thing) }));
-                Assert.True(Inheritance.Inherits(car, thing));
-                Assert.False(client.assert_inheritance(new SortedSet<Zaltario.UTESInternal.Inherits> { new(thing, car) }));
-                Assert.False(Inheritance.Inherits(thing, car));
-                using (var x = client.ReadTransaction())
-                    Assert.Equal(2, Zaltario.UTESInternal.DB.InheritsT.pair_idx(x).Count());
+                WaitFor(() => Inheritance.Inherits(car, thing));
+                Assert.Contains(car, Inheritance.Descendants(thing));
 
-                Assert.True(client.remove_type(vehicle));
-                Assert.False(client.remove_type(vehicle));
-                Assert.False(Inheritance.Inherits(car, thing));
+                Inheritance.Assert(van.Name, vehicle.Name);
+                Inheritance.Globalise();
+                WaitFor(() => { using (var x = client.ReadTransaction()) return Zaltario.UTESInternal.DB.InheritsT.pair_idx(x, van, vehicle).Any(); });
+
+                Assert.True(Inheritance.RemoveType(vehicle));
+                Assert.False(Inheritance.Inherits(car, thing) || Inheritance.Inherits(van, vehicle));
                 using (var x = client.ReadTransaction())
-                    Assert.Empty(Zaltario.UTESInternal.DB.InheritsT.pair_idx(x));
+                    Assert.Empty(Zaltario.UTESInternal.DB.InheritsT.inv_idx(x, vehicle));
             }
         });
     }

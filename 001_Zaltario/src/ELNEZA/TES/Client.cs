@@ -73,7 +73,7 @@ namespace ELNEZA.TES
             synced.WaitOne();
         }
 
-        void RequestSync()
+        internal void RequestSync()
         {
             Connection c;
             lock (sync) c = connection;

@@ -1,41 +1,55 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
 using Zaltario.UBase;
+using DB = Zaltario.UTESInternal.DB;
+using Pair = Zaltario.UTESInternal.Inherits;
 
 namespace ELNEZA.TES.Internal
 {
     /// <summary>
-    /// The type-inheritance registry behind Zaltario.UBase.Inheritance: a process-wide set of
-    /// child-to-parent links. Asserted links are staged until Globalise makes them visible.
+    /// The type-inheritance registry behind Zaltario.UBase.Inheritance: child-to-parent links, shared between
+    /// processes through the UTESInternal%DB service. Asserted links are staged until Globalise makes them visible
+    /// here and hands them to the service; while a service serves in the present folder, the registry follows its
+    /// Inherits table too. Without one, the links of this process stand alone.
     /// </summary>
     internal static class InheritanceRegistry
     {
+        const string Service = "UTESInternal%DB";
         static readonly object sync = new object();
-        static readonly List<KeyValuePair<string, string>> staged = new List<KeyValuePair<string, string>>();
-        static readonly Dictionary<string, HashSet<string>> parents = new Dictionary<string, HashSet<string>>();
+        static readonly List<Pair> staged = new List<Pair>();
+        /// The links globalised here (less those the service removed), and the service's links while joined.
+        static readonly HashSet<Pair> own = new HashSet<Pair>(), served = new HashSet<Pair>();
+        static HashSet<Pair> visible = new HashSet<Pair>();
         static readonly List<CommitEventHandler> commitHandlers = new List<CommitEventHandler>();
+        static readonly List<EstablishEventHandler> establishHandlers = new List<EstablishEventHandler>();
         static long revision;
+        static DB.Schema joined;
+
+        static InheritanceRegistry()
+        {
+            new Thread(Join) { IsBackground = true, Name = "TES inheritance registry" }.Start();
+        }
 
         internal static void Assert(string child, string parent)
         {
-            lock (sync) staged.Add(new KeyValuePair<string, string>(child, parent));
+            lock (sync) staged.Add(new Pair(new Symbol(child), new Symbol(parent)));
         }
 
         internal static void Globalise()
         {
-            bool changed = false;
-            long rev;
+            List<Pair> added;
+            DB.Schema db;
             lock (sync)
             {
-                foreach (KeyValuePair<string, string> link in staged)
-                {
-                    HashSet<string> set;
-                    if (!parents.TryGetValue(link.Key, out set)) parents[link.Key] = set = new HashSet<string>();
-                    changed |= set.Add(link.Value);
-                }
+                added = staged.FindAll(own.Add);
                 staged.Clear();
-                rev = changed ? ++revision : revision;
+                db = joined;
             }
-            if (changed) FireCommit(rev);
+            Update();
+            if (db != null && added.Count > 0) ThreadPool.QueueUserWorkItem(_ => Hand(db, added));
         }
 
         /// Reflexive and transitive: every type inherits from itself.
@@ -46,12 +60,12 @@ namespace ELNEZA.TES.Internal
 
         internal static List<Symbol> Ancestors(Symbol descendant)
         {
-            lock (sync) return Walk(descendant.Name, t => parents.TryGetValue(t, out HashSet<string> p) ? p : (IEnumerable<string>)new string[0]);
+            lock (sync) return Walk(descendant, t => visible.Where(l => l.descendant_ == t).Select(l => l.ancestor_));
         }
 
         internal static List<Symbol> Descendants(Symbol ancestor)
         {
-            lock (sync) return Walk(ancestor.Name, t => Children(t));
+            lock (sync) return Walk(ancestor, t => visible.Where(l => l.ancestor_ == t).Select(l => l.descendant_));
         }
 
         internal static void AddCommitHandler(CommitEventHandler handler)
@@ -59,51 +73,125 @@ namespace ELNEZA.TES.Internal
             lock (sync) commitHandlers.Add(handler);
         }
 
-        /// The registry lives in the process, so it is established at once.
+        /// Fired each time the registry has synced with the service.
         internal static void AddEstablishHandler(EstablishEventHandler handler)
         {
-            handler();
+            lock (sync) establishHandlers.Add(handler);
         }
 
+        /// Asks the service while joined; without one, removes the type's links here.
         internal static bool RemoveType(Symbol toRemove)
         {
-            string type = toRemove.Name;
-            long rev;
-            lock (sync)
-            {
-                bool removed = parents.Remove(type);
-                foreach (HashSet<string> set in parents.Values) removed |= set.Remove(type);
-                if (!removed) return false;
-                rev = ++revision;
-            }
-            FireCommit(rev);
-            return true;
+            DB.Schema db;
+            lock (sync) db = joined;
+            if (db != null)
+                try { return db.remove_type(toRemove); }
+                catch (ClientException) { }
+            bool removed;
+            lock (sync) removed = own.RemoveWhere(l => l.descendant_ == toRemove || l.ancestor_ == toRemove) > 0;
+            Update();
+            return removed;
         }
 
-        static IEnumerable<string> Children(string type)
+        /// Joins the service of the present folder whenever one serves, and follows it until its service file goes
+        /// or names another port.
+        static void Join()
         {
-            foreach (KeyValuePair<string, HashSet<string>> link in parents)
-                if (link.Value.Contains(type)) yield return link.Key;
+            while (true)
+            {
+                Thread.Sleep(100);
+                string port = Port();
+                if (port == null) continue;
+                DB.Schema db = new DB.Schema(false);
+                try { db._zc = new Client(db._zd, Service, false); }
+                catch (ClientException) { continue; }
+                DB.InheritsT.AddDeleteHandler(db, row => { lock (sync) own.Remove(row); });
+                db.AddCommitHandler(rev => Follow(db));
+                db.AddEstablishHandler(() => ThreadPool.QueueUserWorkItem(_ => Established(db)));
+                lock (sync) joined = db;
+                db._zc.RequestSync();
+                while (Port() == port) Thread.Sleep(100);
+                lock (sync)
+                {
+                    joined = null;
+                    served.Clear();
+                }
+                db._zc.Dispose();
+                Update();
+            }
+        }
+
+        static string Port()
+        {
+            try { return File.ReadAllText(Path.Combine(Settings.Root, "services", Settings.FileName(Service))); }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) { return null; }
+        }
+
+        /// Hands this process's links to the service, takes its table and fires the establish handlers.
+        static void Established(DB.Schema db)
+        {
+            List<Pair> mine;
+            EstablishEventHandler[] handlers;
+            lock (sync)
+            {
+                if (joined != db) return;
+                mine = own.ToList();
+                handlers = establishHandlers.ToArray();
+            }
+            Hand(db, mine);
+            Follow(db);
+            foreach (EstablishEventHandler handler in handlers) handler();
+        }
+
+        static void Hand(DB.Schema db, List<Pair> links)
+        {
+            try { db.assert_inheritance(new SortedSet<Pair>(links)); }
+            catch (ClientException) { }
+        }
+
+        /// Takes the service's table as it stands after a sync or a commit.
+        static void Follow(DB.Schema db)
+        {
+            List<Pair> links;
+            using (DB.ReadTransaction x = db.ReadTransaction())
+                links = DB.InheritsT.pair_idx(x).ToList();
+            lock (sync)
+            {
+                if (joined != db) return;
+                served.Clear();
+                served.UnionWith(links);
+            }
+            Update();
+        }
+
+        /// Makes the visible links the union of both sets and fires the commit handlers when that changed them.
+        static void Update()
+        {
+            long rev;
+            CommitEventHandler[] handlers;
+            lock (sync)
+            {
+                HashSet<Pair> next = new HashSet<Pair>(own);
+                next.UnionWith(served);
+                if (next.SetEquals(visible)) return;
+                visible = next;
+                rev = ++revision;
+                handlers = commitHandlers.ToArray();
+            }
+            foreach (CommitEventHandler handler in handlers) handler(rev);
         }
 
         /// Breadth first from start, without start itself.
-        static List<Symbol> Walk(string start, System.Func<string, IEnumerable<string>> next)
+        static List<Symbol> Walk(Symbol start, Func<Symbol, IEnumerable<Symbol>> next)
         {
             List<Symbol> found = new List<Symbol>();
-            HashSet<string> seen = new HashSet<string> { start };
-            Queue<string> queue = new Queue<string>();
+            HashSet<Symbol> seen = new HashSet<Symbol> { start };
+            Queue<Symbol> queue = new Queue<Symbol>();
             queue.Enqueue(start);
             while (queue.Count > 0)
-                foreach (string type in next(queue.Dequeue()))
-                    if (seen.Add(type)) { found.Add(new Symbol(type)); queue.Enqueue(type); }
+                foreach (Symbol type in next(queue.Dequeue()))
+                    if (seen.Add(type)) { found.Add(type); queue.Enqueue(type); }
             return found;
-        }
-
-        static void FireCommit(long rev)
-        {
-            CommitEventHandler[] handlers;
-            lock (sync) handlers = commitHandlers.ToArray();
-            foreach (CommitEventHandler handler in handlers) handler(rev);
         }
     }
 }
