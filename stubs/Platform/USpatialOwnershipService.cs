@@ -1,7 +1,7 @@
 // Stand-in for the platform's spatial services (not this project's): USpatial Ownership keeps roles, monitored role
 // pairs and the shapes that types and objects own. A type's shapes are also recorded in BaseTypeOwnsShape for each
-// type the inheritance registry names as its descendant (unless that type owns a shape in the role itself); an
-// object's absolute shapes go to ObjectOwnsAbsoluteShape.
+// type the inheritance registry names as its descendant, unless that type or a nearer ancestor owns a shape in the
+// role; an object's absolute shapes go to ObjectOwnsAbsoluteShape.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,14 +35,15 @@ namespace Zaltario.Platform
 
         static bool Known(ReadTransaction x, Symbol role) => RoleDescription.role_(x, role).Any();
 
-        /// Makes BaseTypeOwnsShape hold, for each descendant of an owning type, the shape it inherits in that role.
+        /// Makes BaseTypeOwnsShape hold, for each descendant of an owning type, the shape of its nearest owning ancestor in
+        /// that role.
         static void Rebase(WriteTransaction x)
         {
             var owned = TypeOwnsShape.owner_role_(x).ToList();
             var inherited = new Dictionary<(Symbol, Symbol), Shape>();
             foreach (var row in owned)
                 foreach (Symbol type in Inheritance.Descendants(row.owner_))
-                    if (!owned.Any(o => o.owner_ == type && o.role_ == row.role_))
+                    if (Inheritance.Ancestors(type).Prepend(type).First(t => owned.Any(o => o.owner_ == t && o.role_ == row.role_)) == row.owner_)
                         inherited.TryAdd((type, row.role_), row.shape_);
             var rows = BaseTypeOwnsShape.role_owner_(x);
             foreach (var row in rows)

@@ -29,21 +29,26 @@ namespace Zaltario.Tests.Platform
             {
                 host.Add(USpatialOwnershipService.Start(out _));
                 client.ConnectAsClient();
-                Inheritance.Assert("Test::Robot", "Test::Machine");
+                // Interned in this order, so Ownership meets the farther ancestor's shape first.
+                Symbol asset = new Symbol("Test::Asset"), vehicle = new Symbol("Test::Vehicle");
+                Inheritance.Assert("Test::Forklift", vehicle.Name);
+                Inheritance.Assert(vehicle.Name, asset.Name);
                 Inheritance.Globalise();
                 var lamp = Thing("Test::Lamp");
-                Assert.False(client.assert_type_ownership(new Symbol("Test::Machine"), Reach, Square(1, false)));
+                Assert.False(client.assert_type_ownership(vehicle, Reach, Square(1, false)));
                 Assert.True(client.create_role(Reach, "what a machine reaches"));
                 Assert.False(client.create_role(Reach, "again"));
                 Assert.True(client.create_role(Room, "a room"));
-                Assert.True(client.assert_type_ownership(new Symbol("Test::Machine"), Reach, Square(1, false)));
+                Assert.True(client.assert_type_ownership(asset, Reach, Square(5, false)));
+                Assert.True(client.assert_type_ownership(vehicle, Reach, Square(1, false)));
                 Assert.True(client.assert_object_ownership(lamp, Reach, Square(2, false)));
                 Assert.True(client.assert_object_ownership(lamp, Room, Square(10, true)));
                 Assert.True(client.monitor(Room, Reach));
                 using (var r = client.ReadTransaction())
                 {
-                    Assert.Equal("Test::Machine", Ownership.TypeOwnsShape.role_(r, Reach).Single().owner_.Name);
-                    Assert.Equal("Test::Robot", Ownership.BaseTypeOwnsShape.role_(r, Reach).Single().owner_.Name);
+                    var inherited = Ownership.BaseTypeOwnsShape.role_(r, Reach).Single();
+                    Assert.Equal("Test::Forklift", inherited.owner_.Name);
+                    Assert.False(inherited.shape_.Contains(new Vector2D(3, 3)), "the vehicle's square, not the asset's");
                     Assert.Equal(lamp, Ownership.ObjectOwnsShape.owner_role_(r, lamp).Single().owner_);
                     Assert.Equal(Room, Ownership.ObjectOwnsAbsoluteShape.owner_role_(r, lamp).Single().role_);
                     Assert.Single(Ownership.Relations.pair_(r, Room, Reach));
