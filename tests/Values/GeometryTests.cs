@@ -17,8 +17,13 @@ namespace Zaltario.Tests.Values
             Assert.True(diagonal.Intersects(new Line(V(2, 2), V(3, 0))));
             Assert.False(diagonal.Intersects(new Line(V(0, 1), V(1, 2))));
             Assert.Equal(V(1e20, 1e20), diagonal.Intersection(new Line(V(0, 1), V(1, 2))));
-            Assert.Equal(V(4, 4), diagonal.Intersection(new Line(V(4, 4), V(5, 5))));
-            Assert.True(diagonal.Contains(V(3, 3)) && !diagonal.Contains(V(3, 2)));
+            Assert.Equal(V(2, 2), diagonal.Intersection(new Line(V(4, 4), V(5, 5))));
+            Assert.True(diagonal.Contains(V(1, 1)) && diagonal.Contains(V(2, 2)) && !diagonal.Contains(V(3, 3)) && !diagonal.Contains(V(3, 2)));
+            var unit = new Line(V(0, 0), V(1, 0));
+            Assert.False(unit.Intersects(new Line(V(5, 0), V(5, 5))) || unit.Intersects(new Line(V(2, 0), V(3, 0))));
+            Assert.True(unit.Intersects(new Line(V(0.5, 0), V(3, 0))));
+            var triangle = new Shape(new List<Vector2D> { V(0, 0), V(4, 0), V(0, 4) }, 1, 0, false);
+            Assert.Equal(Shape.Status.Disjoint, triangle.Check(new Shape(new List<Vector2D> { V(4, 4), V(4, 2), V(2, 4) }, 1, 0, false)));
             Assert.Equal((2.0, 2.0, 8.0), (diagonal.SquaredDistance(V(2, 0)), diagonal.SquaredDistance(V(-1, -1)), diagonal.SquaredDistance(V(4, 4))));
             Assert.True(new Line(V(0, 0), V(1, 0)) < new Line(V(0, 1), V(0, 0)));
         }

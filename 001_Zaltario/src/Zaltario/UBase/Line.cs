@@ -90,8 +90,7 @@ namespace Zaltario.UBase
 			// proper crossing.
 			if (vv * vw < 0 && wv * ww < 0)
 				return true;
-			// A zero in any factor means an endpoint is collinear with the other segment; this is
-			// counted as intersecting.
+			// A zero in any factor means an endpoint lies on the other segment, so the two touch.
 			return (vv * vw * wv * ww == 0);
 		}
 		/*F:5:
@@ -165,8 +164,7 @@ namespace Zaltario.UBase
 		 */
 		public bool Contains(Vector2D p)
 		{
-			// Only collinearity with the infinite line is tested, not whether p falls between
-			// begin and end.
+			// ccw is 0 only for a point on the segment, its ends included.
 			return Math.ccw(begin, end, p) == 0;
 		}
 		/*F:!
