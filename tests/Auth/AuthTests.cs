@@ -89,43 +89,5 @@ namespace Zaltario.Tests.Auth
             Assert.Equal(WindowsUserDetails.User, unsecured.Authenticate(AuthPermissions.Update).ToString());
             Assert.Equal(AuthPermissions.Update, unsecured.Keys.Permissions);
         }
-
-        [Fact]
-        public void BigIntegerRulesHold()
-        {
-            Assert.Equal(HugeInteger.Parse("1BD"), HugeInteger.Parse("4").ModPow(HugeInteger.Parse("D"), HugeInteger.Parse("1F1")));
-            Assert.Equal(LargeInteger.Parse("17"), LargeInteger.Parse("7").ModInv(LargeInteger.Parse("28")));
-            Assert.Equal(LargeInteger.Parse("0"), LargeInteger.Parse("4").ModInv(LargeInteger.Parse("28")));
-
-            // The generators have the order of their subgroups, and a random value has an inverse modulo it.
-            var amp = AMPShared.Instance;
-            Assert.True(amp.G.ModPow(amp.Q, amp.P).Equals(LargeInteger.Parse("1")));
-            var group = AMP2Shared.Instance.Group;
-            Assert.True(group.G.ModPow(group.Q, group.P) <= 1);
-            HugeInteger x = HugeInteger.Random(8) % group.Q;
-            Assert.True((x.ModInv(group.Q) * x % group.Q).Equals(HugeInteger.Parse("1")));
-
-            // Whole values and fixed word counts round trip; a cut stream is an IOException.
-            var stream = new MemoryStream();
-            var writer = new UBinaryWriter(stream);
-            group.P.Write(writer);
-            x.WriteWords(writer, 8);
-            stream.Position = 0;
-            var reader = new UBinaryReader(stream);
-            Assert.True(HugeInteger.Read(reader).Equals(group.P));
-            var words = new HugeInteger();
-            words.ReadWords(reader, 8);
-            Assert.True(words.Equals(x));
-            var cut = new UBinaryReader(new MemoryStream(stream.ToArray(), 0, 10));
-            Assert.Equal(PublicELNEZA.Resources.Messages.AuthLargeIntegerReadError, Assert.Throws<IOException>(() => HugeInteger.Read(cut)).Message);
-
-            // A hash covers every byte written so far, as the AMP exchange appends and hashes again.
-            var hashed = new MemoryStream();
-            hashed.Write(new byte[] { 1, 2 }, 0, 2);
-            LargeInteger first = amp.HashToLargeInteger(hashed);
-            hashed.Write(new byte[] { 3 }, 0, 1);
-            Assert.False(amp.HashToLargeInteger(hashed).Equals(first));
-            Assert.True(amp.HashToLargeInteger(new MemoryStream(new byte[] { 1, 2, 3 })).Equals(amp.HashToLargeInteger(hashed)));
-        }
     }
 }

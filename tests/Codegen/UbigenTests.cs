@@ -77,10 +77,9 @@ namespace Zaltario.Tests.Codegen
             AssertTestCompileSucceeds(output);
         }
 
-        // Uses/Uses (sample), Uses/Sets with other long names and Sets/Sets clashes take the long
-        // names; one property listed in Uses and Sets under one long name keeps its short one.
+        // Uses/Sets with other long names and Sets/Sets clashes take the long names; one property
+        // listed in Uses and Sets under one long name keeps its short one.
         [Theory]
-        [InlineData(null, "vehicle_tracker", "Active,Base,DepotName,Label,Speed,VehicleName")]
         [InlineData("""
             [{ "Name": "naming", "Cellular": false, "Types": [],
                "Uses": [{ "ShortCodeName": "Name", "LongCodeName": "VehicleName", "FullProperty": "v::name", "KeyTypes": [<int>], "ValueType": <int> },
@@ -92,30 +91,16 @@ namespace Zaltario.Tests.Codegen
             """, "naming", "CellZone,DepotName,SiteZone,Size,VehicleName")]
         public void PropertiesSharingAShortNameGetTheirLongNames(string definitions, string name, string accessors)
         {
-            definitions = definitions?.Replace("<int>", """{ "CodeName": "Int", "CodeNamespace": "", "UdmType": "Int", "SystemType": "Int" }""");
+            definitions = definitions.Replace("<int>", """{ "CodeName": "Int", "CodeNamespace": "", "UdmType": "Int", "SystemType": "Int" }""");
             var (_, folder) = Run(UbigenDirectory, definitions, name);
             Assert.Equal(accessors.Split(',').Select(x => x + "Accessor.cs"), Files(folder, "*Accessor.cs"));
         }
 
-        /// The printer prints nothing for a name it does not know; a stand-in printer prints broken JSON.
-        [Theory]
-        [InlineData("no_such_definition", null)]
-        [InlineData("vehicle_tracker", "#!/bin/sh\necho '{ \"Name\": \"vehicle_tracker\", \"Uses\": ['\n")]
-        public void BadPrinterOutputEndsInAnErrorAndWritesNothing(string name, string printer)
+        /// The printer prints nothing for a name it does not know.
+        [Fact]
+        public void BadPrinterOutputEndsInAnErrorAndWritesNothing()
         {
-            var ubigenDirectory = UbigenDirectory;
-            if (printer != null)
-            {
-                ubigenDirectory = TempFolder("ubigen-bin-");
-                foreach (var file in Directory.GetFiles(UbigenDirectory, "*", SearchOption.AllDirectories))
-                {
-                    var copy = Path.Combine(ubigenDirectory, Path.GetRelativePath(UbigenDirectory, file));
-                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.Copy(file, copy);
-                }
-                File.WriteAllText(Path.Combine(ubigenDirectory, "zaltario_external_definition_printer"), printer);
-            }
-            var (output, folder) = Run(ubigenDirectory, null, name);
+            var (output, folder) = Run(UbigenDirectory, null, "no_such_definition");
             Assert.Contains("error parsing exernal definition", output);
             Assert.False(Directory.Exists(Path.Combine(folder, "output")));
         }

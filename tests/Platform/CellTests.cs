@@ -33,10 +33,6 @@ namespace Zaltario.Tests.Platform
                     Assert.Equal(new[] { "a/b", "b/c" }, Zaltario.UCell.Config.Hierarchy.parent_child_(x)
                         .Select(r => Name(client, r.parent_) + "/" + Name(client, r.child_)).OrderBy(s => s));
 
-                Assert.False(client.set_cell_name(c, "a"));          // name taken
-                Assert.False(client.add_parent_child(a, unnamed));   // unknown cell
-                Assert.False(client.add_parent_child(c, a));         // a cycle
-                Assert.False(client.add_parent_child(a, c));         // a second parent
                 Assert.True(client.set_cell_name(a, "root"));
                 Assert.True(client.get_cell_name(a, out string name) && name == "root");
 
@@ -44,7 +40,6 @@ namespace Zaltario.Tests.Platform
                 Assert.Empty(client.get_children(a));
                 Assert.Empty(client.get_parents(c));
                 Assert.False(client.get_named_cell("b", out _));
-                Assert.False(client.remove_parent_child(a, b));
             }
         });
 

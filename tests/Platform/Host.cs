@@ -13,8 +13,6 @@ namespace Zaltario.Tests.Platform
         readonly List<Hosted> hosted = new List<Hosted>();
         readonly List<Dispatcher> loops = new List<Dispatcher>();
 
-        public string Folder => folder.Path;
-
         public Hosted Add(Hosted service)
         {
             hosted.Add(service);

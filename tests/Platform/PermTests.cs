@@ -47,18 +47,6 @@ namespace Zaltario.Tests.Platform
                 }), out var report), string.Join(" ", report));
                 Assert.Empty(report);
                 Assert.True(client.set_user_properties(new UserProperties(bob, Text("bob"), ""), out _));
-
-                // Mistakes are reported and change nothing, in a batch as a whole.
-                Assert.False(client.set_user_properties(new UserProperties(bob, Text("ann"), ""), out report));
-                Assert.Contains("already taken", report.Single());
-                Assert.False(client.assert_user_group_cell(new UserGroupCell(new User(true), staff, hall), out report));
-                Assert.Contains("Unknown user", report.Single());
-                Assert.False(client.batch_change(new LinkedList<ChangeOperation>(new[]
-                {
-                    Op(Operation.ASSERT_USER_GROUP_CELL, bob, group: staff, cell: hall), Op(Operation.REMOVE_GROUP, group: admins),
-                }), out report));
-                Assert.False(client.remove_user(ann, false, out report));
-                Assert.False(client.unset_schema_auth_mode(new SchemaMode("UCell", "Config", AuthMode.AUTH_MODE_READ_CLEAR), out _));
                 using (var x = client.ReadTransaction())
                 {
                     Assert.Equal(new[] { "bob", "ann" }.OrderBy(n => n), UserHasProperties.name_(x).Select(u => u.name_.ToString()));

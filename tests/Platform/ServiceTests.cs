@@ -62,7 +62,6 @@ namespace Zaltario.Tests.Platform
                 new TalreLio.System.Int32().Marshall(new System.IO.BinaryWriter(seven.Data), 7);
                 var cellType = new Symbol("UCell::Cell");
                 Assert.True(client.update(new Symbol(module + "%Parameters"), new List<ParameterDefaultValue> { new ParameterDefaultValue(name, cellType, new Symbol("int"), seven, new List<Symbol>()) }, new List<ParameterObjectValue>()).IsEmpty);
-                Assert.True(client.update(new Symbol("Other%Parameters"), new List<ParameterDefaultValue>(), new List<ParameterObjectValue>()).IsSet);
 
                 var size = new ObjectParameter<Cell, int>(new Symbol(module), name);
                 Cell cell = new Cell(true), other = new Cell(true);

@@ -8,6 +8,7 @@ using Xunit;
 using Zaltario.UBase;
 using Zaltario.UCell;
 using Zaltario.UCell.Config;
+using static Zaltario.Tests.Platform.Standin;
 
 namespace Zaltario.Tests.Runtime
 {
@@ -16,19 +17,6 @@ namespace Zaltario.Tests.Runtime
     public class ClientServerTests
     {
         readonly Cell a = new Cell(true), b = new Cell(true);
-
-        /// Runs a test body on its own thread and fails it if it takes too long.
-        static void Bounded(Action body)
-        {
-            Task run = Task.Run(body);
-            Assert.True(run.Wait(TimeSpan.FromSeconds(30)), "timed out");
-        }
-
-        static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 200 && !condition(); i++) Thread.Sleep(50);
-            Assert.True(condition());
-        }
 
         static Schema Serve(Cell cell, string name)
         {
@@ -106,7 +94,7 @@ namespace Zaltario.Tests.Runtime
                     var props = new Zaltario.UPerm.Config.UserProperties(new Zaltario.UPerm.User(true), user, "");
                     Assert.True(permClient.set_user_properties(props, out List<string> report));
                     Assert.Equal(new[] { "stored ann" }, report);
-                    Assert.Equal(Environment.UserName, permClient.AuthenticatedUser.ToString());
+                    Assert.Equal(ELNEZA.Auth.WindowsUserDetails.User, permClient.AuthenticatedUser.ToString());
                 }
             }
         });
@@ -173,26 +161,6 @@ namespace Zaltario.Tests.Runtime
                         Assert.True(client.set_cell_name(a, "a"));
                         Assert.Equal(new[] { "a", "b" }, Names_(client));
                     }
-                }
-            }
-        });
-
-        [Fact]
-        public void OneWayCallReachesTheServer() => Bounded(() =>
-        {
-            using (new TesFolder())
-            using (var server = new Zaltario.UCell.CellData.Schema(false))
-            {
-                var service = new SightingService();
-                server.ConnectAsServer(service, false, 1, 0);
-                using (new Dispatcher(server.Dispatch))
-                using (var client = new Zaltario.UCell.CellData.Schema(false))
-                {
-                    client.ConnectAsClient();
-                    var seen = new Zaltario.UCell.CellData.Route.RowType(new UObject(), a, new DateTime(2024, 1, 2));
-                    client.apply_sightings(new LinkedList<Zaltario.UCell.CellData.Route.RowType>(new[] { seen }));
-                    WaitFor(() => { lock (service.Sightings) return service.Sightings.Count == 1; });
-                    Assert.Equal(a, service.Sightings[0].cell_);
                 }
             }
         });

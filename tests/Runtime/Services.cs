@@ -32,21 +32,6 @@ namespace Zaltario.Tests.Runtime
         public bool unset_schema_auth_mode(Schema s, SchemaMode m, out List<string> report) { throw new NotImplementedException(); }
     }
 
-    /// A UCell CellData service that keeps the sightings it is sent.
-    sealed class SightingService : Zaltario.UCell.CellData.Server
-    {
-        public readonly List<Zaltario.UCell.CellData.Route.RowType> Sightings = new List<Zaltario.UCell.CellData.Route.RowType>();
-
-        public void apply_sightings(Zaltario.UCell.CellData.Schema s, LinkedList<Zaltario.UCell.CellData.Route.RowType> sightings)
-        {
-            lock (Sightings) Sightings.AddRange(sightings);
-        }
-
-        public bool get_child(Zaltario.UCell.CellData.Schema s, UObject obj, out Cell cell) { throw new NotImplementedException(); }
-        public SortedSet<UObject> get_contents(Zaltario.UCell.CellData.Schema s, Cell cell) { throw new NotImplementedException(); }
-        public void remove_object(Zaltario.UCell.CellData.Schema s, UObject obj) { throw new NotImplementedException(); }
-    }
-
     /// A UParameters Store service that accepts every update.
     sealed class StoreService : Zaltario.UParameters.Store.Server
     {

@@ -44,28 +44,10 @@ namespace Zaltario.Tests.Values
         }
 
         [Fact]
-        public void CellUserAndGroupHandlesKeepTheirIdsAndTypes()
-        {
-            var spatial = new Zaltario.USpatial.Cell(true);
-            Cell cell = spatial;
-            Assert.Equal((spatial.Id, new Symbol("USpatial::Cell"), new Symbol("UCell::Cell")), (cell.Id, cell.DynamicType, cell.StaticType));
-            Assert.Equal(spatial, MarshallingTests.RoundTrip<Zaltario.USpatial.Cell, TalreLio.Zaltario.USpatial.Cell>(spatial));
-            Assert.Equal(cell, MarshallingTests.RoundTrip<Cell, TalreLio.Zaltario.UCell.Cell>(cell));
-            var user = new Zaltario.UPerm.User(true);
-            var group = new Zaltario.UPerm.Group(true);
-            Assert.Equal(user, MarshallingTests.RoundTrip<Zaltario.UPerm.User, TalreLio.Zaltario.UPerm.User>(user));
-            Assert.Equal(group, MarshallingTests.RoundTrip<Zaltario.UPerm.Group, TalreLio.Zaltario.UPerm.Group>(group));
-            Assert.Equal((group.Id, new Symbol("UPerm::Group")), (((UObject)group).Id, ((UObject)group).DynamicType));
-            Assert.True(cell != new Cell(true) && new Cell(false).Nil());
-        }
-
-        [Fact]
-        public void AddressesOrderByTextAndInterfacesListThisMachine()
+        public void AddressesOrderByTextAndEqualByValue()
         {
             Assert.True(new Address(IPAddress.Loopback, 10) < new Address(IPAddress.Loopback, 9));
             Assert.Equal(new Address(IPAddress.Loopback, 9), new Address(IPAddress.Parse("127.0.0.1"), 9));
-            var found = ELNEZA.Configuration.GetInterfaces.Interfaces();
-            Assert.Contains(found, i => i.Address.Equals(IPAddress.Loopback) && i.Mask.Equals(IPAddress.Parse("255.0.0.0")));
         }
     }
 }

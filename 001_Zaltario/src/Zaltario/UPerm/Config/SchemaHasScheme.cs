@@ -1,6 +1,7 @@
 using System;
 
 using Zaltario.UBase;
+using ELNEZA=Zaltario.UCore.Network;
 
 namespace Zaltario.UPerm.Config
 {

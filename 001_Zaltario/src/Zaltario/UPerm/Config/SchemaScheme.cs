@@ -7,11 +7,11 @@ namespace Zaltario.UPerm.Config
 	{
 		public string module_;
 		public string schema_;
-		public Zaltario.UPerm.Scheme scheme_;
+		public Zaltario.UPerm.Config.Scheme scheme_;
 		public SchemaScheme(
 			string module_,
 			string schema_,
-			Zaltario.UPerm.Scheme scheme_)
+			Zaltario.UPerm.Config.Scheme scheme_)
 		{
 			this.module_=module_;
 			this.schema_=schema_;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Zaltario.UPerm.Config;
+using ELNEZA=Zaltario.UCore.Network;
 namespace TalreLio.Zaltario.UPerm.Config
 {
 	public struct SchemaScheme : global::Zaltario.UBase.IMarshaller<global::Zaltario.UPerm.Config.SchemaScheme>
@@ -20,7 +21,7 @@ namespace TalreLio.Zaltario.UPerm.Config
 			__module_.Marshall(sink, ref value.module_);
 			TalreLio.System.String __schema_=new TalreLio.System.String();
 			__schema_.Marshall(sink, ref value.schema_);
-			Zaltario.UPerm.Scheme __scheme_=new Zaltario.UPerm.Scheme();
+			Zaltario.UPerm.Config.Scheme __scheme_=new Zaltario.UPerm.Config.Scheme();
 			__scheme_.Marshall(sink, ref value.scheme_);
 		}
 
@@ -34,7 +35,7 @@ namespace TalreLio.Zaltario.UPerm.Config
 			__module_.Unmarshall(source, out value.module_);
 			TalreLio.System.String __schema_=new TalreLio.System.String();
 			__schema_.Unmarshall(source, out value.schema_);
-			Zaltario.UPerm.Scheme __scheme_=new Zaltario.UPerm.Scheme();
+			Zaltario.UPerm.Config.Scheme __scheme_=new Zaltario.UPerm.Config.Scheme();
 			__scheme_.Unmarshall(source, out value.scheme_);
 		}
 
