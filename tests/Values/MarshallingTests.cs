@@ -69,6 +69,10 @@ namespace Zaltario.Tests.Values
             Assert.Equal(when, RoundTrip<DateTime, TS.DateTime>(when));
             Assert.Equal(new DateTime(), RoundTrip<DateTime, TS.DateTime>(new DateTime()));
             Assert.Equal(TimeSpan.FromMilliseconds(-3), RoundTrip<TimeSpan, TS.TimeSpan>(TimeSpan.FromMilliseconds(-3)));
+            var longest = new MemoryStream();
+            new TS.TimeSpan().Marshall(new UBinaryWriter(longest), TimeSpan.MaxValue);
+            longest.Position = 0;
+            Assert.True(new TS.TimeSpan().Unmarshall(new UBinaryReader(longest)) > TimeSpan.FromDays(36500));
             Assert.Equal(("é", 'ü', 1.5f, -2.25), (RoundTrip<string, TS.String>("é"), RoundTrip<char, TS.Char>('ü'), RoundTrip<float, TS.Single>(1.5f), RoundTrip<double, TS.Double>(-2.25)));
             Assert.Equal((true, (byte)7, (short)-8, (ushort)9), (RoundTrip<bool, TS.Boolean>(true), RoundTrip<byte, TS.Byte>(7), RoundTrip<short, TS.Int16>(-8), RoundTrip<ushort, TS.UInt16>(9)));
             Assert.Equal((-10, 11u, -12L, 13UL), (RoundTrip<int, TS.Int32>(-10), RoundTrip<uint, TS.UInt32>(11), RoundTrip<long, TS.Int64>(-12), RoundTrip<ulong, TS.UInt64>(13)));

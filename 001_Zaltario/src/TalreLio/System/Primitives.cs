@@ -90,7 +90,9 @@ namespace TalreLio.System
         {
             // A TimeSpan is written in units of 100 ticks. One millisecond (10,000 ticks) is
             // written as 1,000,000.
-            long value64 = value.Ticks * 100;
+            long value64 = value.Ticks > long.MaxValue / 100 ? long.MaxValue
+                : value.Ticks < long.MinValue / 100 ? long.MinValue
+                : value.Ticks * 100;
             sink.Write(value64);
         }
 
