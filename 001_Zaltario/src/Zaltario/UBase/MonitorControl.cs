@@ -148,6 +148,10 @@ namespace Zaltario.UBase
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                Monitor.MonitorMessage -= new Monitor.MonitorMessageHandler(Monitor_MonitorMessage);
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
