@@ -27,6 +27,7 @@ namespace Zaltario.Tests.Values
             Assert.Equal(later, new Symbol("identifier-test-" + "zz"));
             Assert.True(later < earlier);
             Assert.True(new Symbol("").IsNil && default(Symbol).IsNil && default(Symbol) == new Symbol(""));
+            Assert.Equal("", default(Symbol).Name);
         }
 
         [Fact]

@@ -33,6 +33,7 @@ namespace Zaltario.Tests.Values
             var type = new Symbol("UCell::Cell");
             Assert.Equal(id, RoundTrip<Id, TL.Id>(id));
             Assert.Equal(type, RoundTrip<Symbol, TL.Symbol>(type));
+            Assert.True(RoundTrip<Symbol, TL.Symbol>(default(Symbol)).IsNil);
             Assert.Equal(new UObject(id, type, 53766315u), RoundTrip<UObject, TL.UObject>(new UObject(id, type, 53766315u)));
             Assert.Equal(new Address(IPAddress.Parse("10.1.2.3"), 80), RoundTrip<Address, TL.Address>(new Address(IPAddress.Parse("10.1.2.3"), 80)));
             var line = new Line(new Vector2D(0, 1), new Vector2D(2, 3));

@@ -744,7 +744,7 @@ namespace TalreLio.Zaltario.UBase {
         /// 65535 bytes or more does not fit the 16-bit count.
         /// </summary>
         public void Marshall(BinaryWriter sink, ref global::Zaltario.UBase.Symbol value) {
-            byte[] utf = Encoding.UTF8.GetBytes(value.impl);
+            byte[] utf = Encoding.UTF8.GetBytes(value.Name);
             // The length prefix counts the UTF-8 bytes plus the trailing zero. "abc" is sent as 04
             // 00 61 62 63 00.
             sink.Write(((ushort)((utf.Length + 1))));

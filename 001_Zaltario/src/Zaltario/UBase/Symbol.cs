@@ -39,6 +39,7 @@ namespace Zaltario.UBase
 		public string Name
 		{
 			get {
+				GuaranteeInitialised();
 				// Returns a copy so callers never hold the interned string instance.
 				return new string(impl.ToCharArray());
 			}
