@@ -55,6 +55,7 @@ namespace Zaltario.Tests.Values
             Assert.Equal(Shape.Status.Disjoint, square.Check(above));
             Assert.Equal(Shape.Status.Contains, square.Check(new Shape(V(2, 2), 1, 1, 0, false)));
             Assert.Equal(Shape.Status.Overlaps, new Shape(V(2, 2), 1, 1, 0, false).Check(inner));
+            Assert.Equal((Shape.Status.Overlaps, Shape.Status.Overlaps), (inner.Check(square), new Shape(V(2, 2), 1, 1, 0, false).Check(square)));
 
             far.TransformShape(new Position(-8, -8, 0, 0));
             Assert.Equal(Shape.Status.Contains, square.Check(far));

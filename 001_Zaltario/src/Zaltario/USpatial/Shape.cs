@@ -140,6 +140,8 @@ namespace Zaltario.USpatial
                                 return Status.Contains;
                             if (any)
                                 return Status.Overlaps;
+                            if (other.SquaredDistance(c) < squaredRadius || other.Contains(c))
+                                return Status.Overlaps;
                             return Status.Disjoint;
                     }
                     return Status.Disjoint;
@@ -177,6 +179,8 @@ namespace Zaltario.USpatial
                             // to do is to compare a point of one with the other.
                             if (Contains(other.points[0]))
                                 return Status.Contains;
+                            if (other.Contains(points[0]))
+                                return Status.Overlaps;
                             return Status.Disjoint;
                     }
                     return Status.Disjoint;
