@@ -2,7 +2,6 @@ using System;
 using ELNEZA.TES;
 using Zaltario.UBase;
 using Zaltario.UCell;
-using IKeyable = System.Collections.IComparer;
 using ZeroedBinaryString = Zaltario.UBase.ZeroedBinaryString;
 using System.Collections.Generic;
 
