@@ -374,8 +374,8 @@ namespace Zaltario.UCell.Config {
             TalreLio.System.Boolean ret_res;
             MemoryStream buffer = new MemoryStream();
             System.IO.BinaryWriter invoke_writer = new UBinaryWriter(buffer);
-            TalreLio.Zaltario.UBase.Symbol tymb = new TalreLio.Zaltario.UBase.Symbol();
-            tymb.Marshall(
+            TalreLio.Zaltario.UBase.Symbol marshal_operation = new TalreLio.Zaltario.UBase.Symbol();
+            marshal_operation.Marshall(
                 invoke_writer,
                 new Symbol("UCell::Config::get_named_cell")
             );
@@ -412,8 +412,8 @@ namespace Zaltario.UCell.Config {
             TalreLio.System.Boolean ret_res;
             MemoryStream buffer = new MemoryStream();
             System.IO.BinaryWriter invoke_writer = new UBinaryWriter(buffer);
-            TalreLio.Zaltario.UBase.Symbol tymb = new TalreLio.Zaltario.UBase.Symbol();
-            tymb.Marshall(
+            TalreLio.Zaltario.UBase.Symbol marshal_operation = new TalreLio.Zaltario.UBase.Symbol();
+            marshal_operation.Marshall(
                 invoke_writer,
                 new Symbol("UCell::Config::get_cell_name")
             );
@@ -446,8 +446,8 @@ namespace Zaltario.UCell.Config {
             TalreLio.System.Boolean ret_res;
             MemoryStream buffer = new MemoryStream();
             System.IO.BinaryWriter invoke_writer = new UBinaryWriter(buffer);
-            TalreLio.Zaltario.UBase.Symbol tymb = new TalreLio.Zaltario.UBase.Symbol();
-            tymb.Marshall(
+            TalreLio.Zaltario.UBase.Symbol marshal_operation = new TalreLio.Zaltario.UBase.Symbol();
+            marshal_operation.Marshall(
                 invoke_writer,
                 new Symbol("UCell::Config::set_cell_name")
             );
@@ -480,8 +480,8 @@ namespace Zaltario.UCell.Config {
             TalreLio.System.Boolean ret_res;
             MemoryStream buffer = new MemoryStream();
             System.IO.BinaryWriter invoke_writer = new UBinaryWriter(buffer);
-            TalreLio.Zaltario.UBase.Symbol tymb = new TalreLio.Zaltario.UBase.Symbol();
-            tymb.Marshall(
+            TalreLio.Zaltario.UBase.Symbol marshal_operation = new TalreLio.Zaltario.UBase.Symbol();
+            marshal_operation.Marshall(
                 invoke_writer,
                 new Symbol("UCell::Config::add_parent_child")
             );
@@ -513,8 +513,8 @@ namespace Zaltario.UCell.Config {
             TalreLio.System.Boolean ret_res;
             MemoryStream buffer = new MemoryStream();
             System.IO.BinaryWriter invoke_writer = new UBinaryWriter(buffer);
-            TalreLio.Zaltario.UBase.Symbol tymb = new TalreLio.Zaltario.UBase.Symbol();
-            tymb.Marshall(
+            TalreLio.Zaltario.UBase.Symbol marshal_operation = new TalreLio.Zaltario.UBase.Symbol();
+            marshal_operation.Marshall(
                 invoke_writer,
                 new Symbol("UCell::Config::remove_parent_child")
             );
@@ -546,8 +546,8 @@ namespace Zaltario.UCell.Config {
             TalreLio.Zaltario.UCell.Cell marshal_cell;
             MemoryStream buffer = new MemoryStream();
             System.IO.BinaryWriter invoke_writer = new UBinaryWriter(buffer);
-            TalreLio.Zaltario.UBase.Symbol tymb = new TalreLio.Zaltario.UBase.Symbol();
-            tymb.Marshall(
+            TalreLio.Zaltario.UBase.Symbol marshal_operation = new TalreLio.Zaltario.UBase.Symbol();
+            marshal_operation.Marshall(
                 invoke_writer,
                 new Symbol("UCell::Config::remove_cell")
             );
@@ -575,8 +575,8 @@ namespace Zaltario.UCell.Config {
             SortedSet<Cell> parents;
             MemoryStream buffer = new MemoryStream();
             System.IO.BinaryWriter invoke_writer = new UBinaryWriter(buffer);
-            TalreLio.Zaltario.UBase.Symbol tymb = new TalreLio.Zaltario.UBase.Symbol();
-            tymb.Marshall(
+            TalreLio.Zaltario.UBase.Symbol marshal_operation = new TalreLio.Zaltario.UBase.Symbol();
+            marshal_operation.Marshall(
                 invoke_writer,
                 new Symbol("UCell::Config::get_parents")
             );
@@ -607,8 +607,8 @@ namespace Zaltario.UCell.Config {
             SortedSet<Cell> children;
             MemoryStream buffer = new MemoryStream();
             System.IO.BinaryWriter invoke_writer = new UBinaryWriter(buffer);
-            TalreLio.Zaltario.UBase.Symbol tymb = new TalreLio.Zaltario.UBase.Symbol();
-            tymb.Marshall(
+            TalreLio.Zaltario.UBase.Symbol marshal_operation = new TalreLio.Zaltario.UBase.Symbol();
+            marshal_operation.Marshall(
                 invoke_writer,
                 new Symbol("UCell::Config::get_children")
             );
