@@ -270,8 +270,7 @@ namespace Zaltario.USpatial.Ownership
             // with neither is refused here.
             if (ReadTransactionPreconditionOverride == false && this._server == null && this._zc == null)
                 throw new Zaltario.UBase.ClientException("Attempt to create ReadTransaction on disconnected schema", "USpatial%Ownership");
-            ReadTransaction rtx = new ReadTransaction(new ELNEZA.TES.ReadTransaction(this._zd), this);
-            return rtx;
+            return new ReadTransaction(new ELNEZA.TES.ReadTransaction(this._zd), this);
         }
 
         /**<summary>
