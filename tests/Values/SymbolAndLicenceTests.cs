@@ -3,8 +3,7 @@ using Zaltario.UBase;
 
 namespace Zaltario.Tests.Values
 {
-    /// The mended slips: each failed before its mend (the Address one is in MarshallingTests).
-    public class SlipTests
+    public class SymbolAndLicenceTests
     {
         [Fact]
         public void SymbolsOfDifferentNamesDiffer()
