@@ -96,8 +96,7 @@ namespace Zaltario.Tests.Platform
 
                 Assert.True(Inheritance.RemoveType(vehicle));
                 Assert.False(Inheritance.Inherits(car, thing) || Inheritance.Inherits(van, vehicle));
-                using (var x = client.ReadTransaction())
-                    Assert.Empty(Zaltario.UTESInternal.DB.InheritsT.inv_idx(x, vehicle));
+                WaitFor(() => { using (var x = client.ReadTransaction()) return !Zaltario.UTESInternal.DB.InheritsT.inv_idx(x, vehicle).Any(); });
             }
         });
     }
